@@ -20,7 +20,7 @@ namespace eIDSigner.Launcher
                 {
                     //We must remove the start menu folder,
                     //if there aren't any other things there.
-                    RemoveNovaodStartMenuFolder();
+                    RemoveMelridexStartMenuFolder();
                 }
             }
 
@@ -28,25 +28,25 @@ namespace eIDSigner.Launcher
         }
 
         /// <summary>
-        /// This method removes the Novaod start menu folder, only if it is empty.
+        /// This method removes the Melridex start menu folder, only if it is empty.
         /// 
-        /// Sometimes squirrel installs apps in the Novaod start menu folder instead 
+        /// Sometimes squirrel installs apps in the Melridex start menu folder instead 
         /// of its own folder. We know for a fact that we only install 1 app in the
-        /// Novaod folder in th start menu (this app); so when we uninstall we must
+        /// Melridex folder in th start menu (this app); so when we uninstall we must
         /// remove that folder since it doesnt get cleaned up.
         /// 
         /// This happens for all versions of Squirrel 1.8+ at the time of writing
         /// (1.8.0-1.8.7).
         /// </summary>
-        private static void RemoveNovaodStartMenuFolder()
+        private static void RemoveMelridexStartMenuFolder()
         {
             //This removes the folder if it is empty
             try
             {
-                var novaodStartMenuFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.StartMenu), "Programs", "Melridex");
-                if (Directory.Exists(novaodStartMenuFolder) && !Directory.GetFileSystemEntries(novaodStartMenuFolder).Any())
+                var melridexStartMenuFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.StartMenu), "Programs", "Melridex");
+                if (Directory.Exists(melridexStartMenuFolder) && !Directory.GetFileSystemEntries(melridexStartMenuFolder).Any())
                 {
-                    Directory.Delete(novaodStartMenuFolder);
+                    Directory.Delete(melridexStartMenuFolder);
                 }
             }
             catch (Exception ex)
